@@ -136,6 +136,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	public void level6Button()
 	{
 		GssAdSdk.TenlogixAds.logScreen("Level 6 clicked");
+		Destroy (GameObject.Find ("MM"));
 		StartCoroutine (loadScreenDisplay ());
 		Application.LoadLevel("Level6");
 	}

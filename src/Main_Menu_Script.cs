@@ -240,7 +240,7 @@ public class Main_Menu_Script : GSSNetworkHandlerDelegate,IinAppPurchaseEvents
 		TenlogixAds.onApplicationQuit();
 		
 	}
-	private void onApplicationPause(bool isPaused) {
+	private void OnApplicationPause(bool isPaused) {
 		
 		TenlogixAds.onApplicationPause(isPaused);
 		

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 
 
@@ -25,6 +26,18 @@ public class level3Anim : MonoBehaviour
         
     void level3Animation()
     {
-       
+        demo.SetActive(true);
+        demo.GetComponent<Animation>().Play();
+        StartCoroutine(showRealAfterDemo());
+    }
+
+    IEnumerator showRealAfterDemo()
+    {
+        while (demo.GetComponent<Animation>().isPlaying)
+        {
+            yield return null;
+        }
+        demo.SetActive(false);
+        real.SetActive(true);
     }
 }
