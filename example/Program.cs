@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public static class Program
 {
-	const float frameSeconds = 0.02f;
+	const double frameSeconds = 0.02;
 
 	static Program ()
 	{
@@ -50,7 +50,7 @@ public static class Program
 					Console.WriteLine ("unknown key: " + argument);
 				break;
 			case "wait":
-				for (int i = (int)Math.Round (float.Parse (argument) / frameSeconds); i > 0; i--)
+				for (int i = (int)Math.Round (double.Parse (argument) / frameSeconds); i > 0; i--)
 					Engine.Frame (frameSeconds);
 				break;
 			case "enter":

@@ -339,18 +339,20 @@ namespace UnityEngine
 				Load (pending);
 		}
 
-		public static void Frame (float seconds)
+		public static void Frame (double seconds)
 		{
 			frame++;
-			Time.deltaTime = seconds * Time.timeScale;
-			clock += Time.deltaTime;
+			Time.deltaTime = (float)(seconds * Time.timeScale);
+			clock += seconds * Time.timeScale;
 			foreach (MonoBehaviour script in Scripts ())
 			{
 				Begin (script);
 				Call (script, "Update", BindingFlags.NonPublic | BindingFlags.Public, new object[0]);
 			}
+			// A routine resumes in a later frame than it yielded; the margin absorbs the rounding of
+			// WaitForSeconds' float seconds.
 			foreach (Routine routine in routines.ToList ())
-				if (routines.Contains (routine) && routine.frame < frame && clock + 1e-9 >= routine.until)
+				if (routines.Contains (routine) && routine.frame < frame && clock + 1e-5 >= routine.until)
 					Step (routine);
 			keys.Clear ();
 			LoadPending ();
