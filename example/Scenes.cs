@@ -119,7 +119,8 @@ public static class Scenes
 		stop.passengerGettingUp_Camera = Make ("Boarding Camera", false);
 		stop.allSprites = Make ("All Sprites");
 		stop.dropPointer = Make ("Drop Pointer");
-		if (scene.CompareTo ("Level4") >= 0)
+		// Level4 to Level8 have a drop point.
+		if (string.CompareOrdinal (scene, "Level4") >= 0)
 			Make ("Drop point");
 
 		fuelLeakage fuel = Make<fuelLeakage> ("Fuel");

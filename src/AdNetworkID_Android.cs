@@ -1,6 +1,3 @@
-using UnityEngine;
-using System.Collections;
-
 /*
 	Android ids of the app, as handed to the ad SDK's setConfig
 	*/

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections;
 
 /// <summary>
 /// On "People to Train Detector": the people walking to the bus. Skip stops them.

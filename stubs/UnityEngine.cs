@@ -274,11 +274,9 @@ namespace UnityEngine
 		readonly object instance;
 
 		protected AndroidJavaObject () { }
-		AndroidJavaObject (object instance) { this.instance = instance; type = instance.GetType (); }
+		internal AndroidJavaObject (object instance) { this.instance = instance; type = instance.GetType (); }
 
 		public void Call (string methodName, params object[] args) => type.GetMethod (methodName).Invoke (instance, args);
-
-		protected static object Wrap (object result) => new AndroidJavaObject (result);
 	}
 
 	public class AndroidJavaClass : AndroidJavaObject
@@ -291,7 +289,7 @@ namespace UnityEngine
 		public T CallStatic<T> (string methodName, params object[] args)
 		{
 			object result = type.GetMethod (methodName).Invoke (null, args);
-			return (T)(typeof (T) == typeof (AndroidJavaObject) ? Wrap (result) : result);
+			return (T)(typeof (T) == typeof (AndroidJavaObject) ? new AndroidJavaObject (result) : result);
 		}
 	}
 
