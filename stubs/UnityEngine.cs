@@ -67,7 +67,7 @@ namespace UnityEngine
 
 		public void SendMessage (string methodName, object value = null)
 		{
-			if (Call (methodName, BindingFlags.Public | BindingFlags.NonPublic, value == null ? new object[0] : new[] { value }) == 0)
+			if (Call (methodName, Engine.anyAccess, value == null ? new object[0] : new[] { value }) == 0)
 				Debug.LogError ("SendMessage " + methodName + " has no receiver!");
 		}
 
@@ -115,7 +115,7 @@ namespace UnityEngine
 		IEnumerator InvokeLater (string methodName, float time)
 		{
 			yield return new WaitForSeconds (time);
-			Engine.Call (this, methodName, BindingFlags.Public | BindingFlags.NonPublic, new object[0]);
+			Engine.Call (this, methodName, Engine.anyAccess, new object[0]);
 		}
 
 		public static void print (object message) => Debug.Log (message);
@@ -299,6 +299,7 @@ namespace UnityEngine
 	/// </summary>
 	public static class Engine
 	{
+		internal const BindingFlags anyAccess = BindingFlags.Public | BindingFlags.NonPublic;
 		public static readonly List<GameObject> objects = new List<GameObject> ();
 		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
 		/// <summary>The host's part: builds a scene's objects and fills the scripts' fields.</summary>
@@ -345,7 +346,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour script in Scripts ())
 			{
 				Begin (script);
-				Call (script, "Update", BindingFlags.NonPublic | BindingFlags.Public, new object[0]);
+				Call (script, "Update", anyAccess, new object[0]);
 			}
 			// A routine resumes in a later frame than it yielded; the margin absorbs the rounding of
 			// WaitForSeconds' float seconds.
@@ -359,7 +360,7 @@ namespace UnityEngine
 		/// <summary>Calls the method on each script of each active object; returns how many had it.</summary>
 		public static int Broadcast (string method, bool publicOnly, params object[] args)
 		{
-			BindingFlags access = publicOnly ? BindingFlags.Public : BindingFlags.Public | BindingFlags.NonPublic;
+			BindingFlags access = publicOnly ? BindingFlags.Public : anyAccess;
 			int received = objects.ToList ().Where (g => g.activeInHierarchy).Sum (g => g.Call (method, access, args));
 			LoadPending ();
 			return received;
@@ -374,7 +375,7 @@ namespace UnityEngine
 			if (!script.started)
 			{
 				script.started = true;
-				Call (script, "Start", BindingFlags.NonPublic | BindingFlags.Public, new object[0]);
+				Call (script, "Start", anyAccess, new object[0]);
 			}
 		}
 
@@ -386,7 +387,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour script in gameObject.components.OfType<MonoBehaviour> ().Where (b => !b.awoken).ToList ())
 				{
 					script.awoken = true;
-					Call (script, "Awake", BindingFlags.NonPublic | BindingFlags.Public, new object[0]);
+					Call (script, "Awake", anyAccess, new object[0]);
 				}
 		}
 
