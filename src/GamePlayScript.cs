@@ -411,9 +411,10 @@ public class GamePlayScript : MonoBehaviour {
 		if (!EnteredOnce) {
 						EnteredOnce = true;
 						Time.timeScale = 0.000001f;
-						// Adds one to the stored count whichever stage was cleared, e.g. 3 becomes
-						// 4.
-						PlayerPrefs.SetInt ("unlockLevel", PlayerPrefs.GetInt ("unlockLevel", 1) + 1);
+						// Clearing stage N unlocks up to N + 1; a replayed earlier stage unlocks nothing.
+						int nextLevel = int.Parse (Application.loadedLevelName.Substring ("Level".Length)) + 1;
+						if (nextLevel > PlayerPrefs.GetInt ("unlockLevel", 1))
+							PlayerPrefs.SetInt ("unlockLevel", nextLevel);
 						hideAll ();
 						GameObject.Find ("GP").GetComponent<AudioSource> ().Stop ();
 						GameObject.Find("brakeSound").GetComponent<AudioSource> ().Stop ();

@@ -91,11 +91,11 @@ public class PickUpPoint_Passengers : MonoBehaviour
         if(col.transform.root.tag == "Bus")
         {
             // fillAmount is clamped to 0..1, so after 200 trigger-stay calls it lands exactly on
-            // 1.0 and the equality checks below can match.
+            // 1.0 and the equality checks below can match, once: boarding sets busOnPosition.
             parkingRadialFiller.GetComponent<Image>().fillAmount = parkingRadialFiller.GetComponent<Image>().fillAmount + 0.005f;
             if(Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level3")
             {
-                if(parkingRadialFiller.GetComponent<Image>().fillAmount == 1.0f)
+                if(parkingRadialFiller.GetComponent<Image>().fillAmount == 1.0f && !busOnPosition)
                 {
                     GameObject.Find("Pressure brake").GetComponent<AudioSource>().Play();
                     passengerGettingUp_Camera.SetActive(true);
@@ -112,7 +112,7 @@ public class PickUpPoint_Passengers : MonoBehaviour
 
             if (Application.loadedLevelName == "Level4" || Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level6" || Application.loadedLevelName == "Level7" || Application.loadedLevelName == "Level8")
             {
-                if (parkingRadialFiller.GetComponent<Image>().fillAmount == 1.0f)
+                if (parkingRadialFiller.GetComponent<Image>().fillAmount == 1.0f && !busOnPosition)
                 {
                     GameObject.Find("Pressure brake").GetComponent<AudioSource>().Play();
                     passengerGettingUp_Camera.SetActive(true);

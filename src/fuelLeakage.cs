@@ -30,7 +30,7 @@ public class fuelLeakage : MonoBehaviour {
         // Each drop uses one frame's deltaTime, not the 51 frames elapsed.
         fullFuel.fillAmount -= speed* Time.deltaTime;
 
-        // isTrue is never reset, so the warning plays only once.
+        // isTrue is set again on refill, so the warning plays once a tank.
         if(fullFuel.fillAmount <= .3f && isTrue)
         {
             isTrue = false;
@@ -50,6 +50,7 @@ public class fuelLeakage : MonoBehaviour {
     public void refillFuel()
     {
         fullFuel.fillAmount = 1;
+        isTrue = true;
     }
 
    

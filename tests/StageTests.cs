@@ -124,7 +124,9 @@ public class StageTests : GameTest
 	public void StageCompleteCountsOnceWithOneAd ()
 	{
 		PlayerPrefs.SetInt ("unlockLevel", 3);
-		string said = Run ("load Level2", "click okObjectiveButtonPressed", "click showGameCompleteDialoug", "click showGameCompleteDialoug");
+		Run ("load Level1", "click showGameCompleteDialoug");
+		Assert.Equal (3, PlayerPrefs.GetInt ("unlockLevel"));
+		string said = Run ("load Level3", "click okObjectiveButtonPressed", "click showGameCompleteDialoug", "click showGameCompleteDialoug");
 		Assert.Equal (4, PlayerPrefs.GetInt ("unlockLevel"));
 		Assert.Single (Regex.Matches (said, "getInterestitial"));
 		Assert.True (Active ("Complete Dialog") && Get<AudioSource> ("Level Complete").isPlaying);
@@ -180,6 +182,9 @@ public class StageTests : GameTest
 		Assert.Equal (1f, Get<Image> ("Gauge Filler").fillAmount);
 		Assert.True (Get<AudioSource> ("Pressure brake").isPlaying && Active ("Boarding Camera") && Get<Rigidbody> ("My Bus").isKinematic);
 		Assert.False (Active ("Pause Button"));
+		Get<AudioSource> ("Pressure brake").Stop ();
+		Run ("stay Pick Up Point 1");
+		Assert.False (Get<AudioSource> ("Pressure brake").isPlaying);
 		Run ("wait 0.1");
 		Assert.True (Get<MoveTowardsTarget> ("Pass2").enabled);
 		Assert.Contains ("theBusIsHere=True", Get<Animator> ("Pass1").ToString ());
