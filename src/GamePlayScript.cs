@@ -13,12 +13,12 @@ public class GamePlayScript : MonoBehaviour {
 	public GameObject handBrakeButton;
 	public Sprite handBrakeUp;
 	public Sprite handBrakeDown;
-	private int breakCounter;
+	private int brakeCounter;
 	
 	public GameObject changeCameraButton;
 	public GameObject[] allCameras;
 	private int changeCameraCounter;
-	private int temp;
+	private int previousCamera;
 	
 	public GameObject changeControlsButton;
 	public GameObject controlsWithButtons;
@@ -96,7 +96,7 @@ public class GamePlayScript : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		breakCounter=0;
+		brakeCounter=0;
 		changeCameraCounter=0;
 		controlCounter=0;
 		GssAdSdk.TenlogixAds.destroyBanners();
@@ -207,17 +207,17 @@ public class GamePlayScript : MonoBehaviour {
 		
 		// Odd presses apply the handbrake and even presses release it. The counter returns to 0
 		// after the release.
-		breakCounter++;
-		if (breakCounter == 1)
+		brakeCounter++;
+		if (brakeCounter == 1)
 		{
 			handBrakeButton.GetComponent<Image> ().sprite = handBrakeDown;
 			GameObject.Find("CarMain").SendMessage("HandBrakeDown");
 		}
-		if (breakCounter == 2)
+		if (brakeCounter == 2)
 		{
 			handBrakeButton.GetComponent<Image> ().sprite = handBrakeUp;
 			GameObject.Find("CarMain").SendMessage("HandBrakeUp");
-			breakCounter = 0;
+			brakeCounter = 0;
 			
 		}
 	}
@@ -226,16 +226,16 @@ public class GamePlayScript : MonoBehaviour {
 	{
 		// Cycles four cameras 0→1→2→3→0, so allCameras needs at least four entries. For example,
 		// counter 3 turns camera 3 off, turns camera 0 on and resets the counter to 0.
-		temp=changeCameraCounter;
+		previousCamera=changeCameraCounter;
 		changeCameraCounter++;
 		if (changeCameraCounter != 4)
 		{
-			allCameras [temp].SetActive (false);
+			allCameras [previousCamera].SetActive (false);
 			allCameras [changeCameraCounter].SetActive (true);
 		}
 		if (changeCameraCounter == 4)
 		{
-			allCameras [temp].SetActive (false);
+			allCameras [previousCamera].SetActive (false);
 			allCameras [0].SetActive (true);
 			changeCameraCounter = 0;
 		}

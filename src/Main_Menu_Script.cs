@@ -71,13 +71,13 @@ public class Main_Menu_Script : GSSNetworkHandlerDelegate,IinAppPurchaseEvents
 			
 			
 			
-			NetworkHandler n = new NetworkHandler (this);
+			NetworkHandler networkHandler = new NetworkHandler (this);
 			
 			TenlogixAds.setConfig(false,
 			                      "com.example.snowybusdrive",
 			                      "Snowy Bus Drive",
 			                      "1",
-			                      n,TenlogixAds.ScreenOrientation_Landscape
+			                      networkHandler,TenlogixAds.ScreenOrientation_Landscape
 			                      );
 		}
 		
@@ -101,17 +101,17 @@ public class Main_Menu_Script : GSSNetworkHandlerDelegate,IinAppPurchaseEvents
 		// Shows the rate dialog on every third menu visit until rated. The counter defaults to 1,
 		// so visit 3 reads 3 and shows it, then visit 6, and so on. The counter is saved after the
 		// check.
-		int ratDialog = PlayerPrefs.GetInt ("ShowRateDialog", 1);
+		int rateDialogCounter = PlayerPrefs.GetInt ("ShowRateDialog", 1);
 		int alreadyRated = PlayerPrefs.GetInt ("AlreadyRated");
 		
-		if ( alreadyRated== 0 && ratDialog % 3 == 0)
+		if ( alreadyRated== 0 && rateDialogCounter % 3 == 0)
 		{
 			TenlogixAds.logScreen ("rate us dialoug displayed");
 			ShowRateDialog();
 			
 		}
-		ratDialog++;
-		PlayerPrefs.SetInt ("ShowRateDialog", ratDialog);
+		rateDialogCounter++;
+		PlayerPrefs.SetInt ("ShowRateDialog", rateDialogCounter);
 	}
 	
 	

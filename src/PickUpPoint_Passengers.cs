@@ -140,10 +140,10 @@ public class PickUpPoint_Passengers : MonoBehaviour
 
 
     /// <summary>
-    /// Starts the passenger animation, waits a seconds (3.5 from Start) for boarding, then finishes
-    /// the level or moves on to the drop point.
+    /// Starts the passenger animation, waits seconds (3.5 from Start) for boarding, then finishes the
+    /// level or moves on to the drop point.
     /// </summary>
-    IEnumerator waitTillLoadingBus(float a)
+    IEnumerator waitTillLoadingBus(float seconds)
     {
         if (Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level3")
         {
@@ -172,7 +172,7 @@ public class PickUpPoint_Passengers : MonoBehaviour
             GameObject.Find("Pass1").GetComponent<Animator>().SetBool("theBusIsHere", true);
             GameObject.Find("Pass2").GetComponent<Animator>().SetBool("theBusIsHere", true);
         }
-        yield return new WaitForSeconds(a);
+        yield return new WaitForSeconds(seconds);
         if (Application.loadedLevelName == "Level1" || Application.loadedLevelName == "Level3")
         {
             print("showGameCompleteDialog");

@@ -9,7 +9,7 @@ public class fuelLeakage : MonoBehaviour {
     public GameObject gameOverDialog;
     public Image fullFuel;
     public Image leakageWarning;
-    bool isTrue = true;
+    bool warningArmed = true;
    
 	void Start () {
 		
@@ -30,10 +30,10 @@ public class fuelLeakage : MonoBehaviour {
         // Each drop uses one frame's deltaTime, not the 51 frames elapsed.
         fullFuel.fillAmount -= speed* Time.deltaTime;
 
-        // isTrue is set again on refill, so the warning plays once a tank.
-        if(fullFuel.fillAmount <= .3f && isTrue)
+        // warningArmed is set again on refill, so the warning plays once a tank.
+        if(fullFuel.fillAmount <= .3f && warningArmed)
         {
-            isTrue = false;
+            warningArmed = false;
             leakageWarning.gameObject.SetActive(true);
             leakageWarning.GetComponent<Animation>().Play("fuelLeakageAnim");
             Invoke("disableWarning", 5f);
@@ -50,7 +50,7 @@ public class fuelLeakage : MonoBehaviour {
     public void refillFuel()
     {
         fullFuel.fillAmount = 1;
-        isTrue = true;
+        warningArmed = true;
     }
 
    
