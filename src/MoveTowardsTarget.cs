@@ -15,17 +15,17 @@ public class MoveTowardsTarget : MonoBehaviour
 		// GameObject.Find only returns active objects.
 		if(Application.loadedLevelName=="Level1"||Application.loadedLevelName=="Level3")
 		{
-			target = GameObject.Find("MoveTowardsTheBus").gameObject;
+			target = GameObject.Find("MoveTowardsTheBus");
 			
 		}
 		
 		if(Application.loadedLevelName=="Level2"||Application.loadedLevelName=="Level4")
 		{
-			target = GameObject.Find("Move Away from the bus").gameObject;
+			target = GameObject.Find("Move Away from the bus");
 		}
 		if(Application.loadedLevelName=="Level5"||Application.loadedLevelName=="Level6"||Application.loadedLevelName=="Level7"||Application.loadedLevelName=="Level8")
 		{
-			target = GameObject.Find("MoveTowardsTheBus").gameObject;
+			target = GameObject.Find("MoveTowardsTheBus");
 		}
 	}
 	// Use this for initialization
@@ -45,6 +45,6 @@ public class MoveTowardsTarget : MonoBehaviour
 	
 	public void changeLookingAt()
 	{
-		target = GameObject.Find("Move Away from the bus").gameObject;
+		target = GameObject.Find("Move Away from the bus");
 	}
 }

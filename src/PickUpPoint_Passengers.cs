@@ -28,7 +28,7 @@ public class PickUpPoint_Passengers : MonoBehaviour
         // this reference.
         if (Application.loadedLevelName == "Level4" || Application.loadedLevelName == "Level5" || Application.loadedLevelName == "Level6" || Application.loadedLevelName == "Level7" || Application.loadedLevelName == "Level8")
         {
-            dropPoint = GameObject.Find("Drop point").gameObject;
+            dropPoint = GameObject.Find("Drop point");
             dropPoint.SetActive(false);
         }
     }
