@@ -74,7 +74,7 @@ public class Main_Menu_Script : GSSNetworkHandlerDelegate,IinAppPurchaseEvents
 			NetworkHandler networkHandler = new NetworkHandler (this);
 			
 			TenlogixAds.setConfig(false,
-			                      "com.example.snowybusdrive",
+			                      AdNetworkID_Android.PACKAGE_NAME,
 			                      "Snowy Bus Drive",
 			                      "1",
 			                      networkHandler,TenlogixAds.ScreenOrientation_Landscape
@@ -135,7 +135,7 @@ public class Main_Menu_Script : GSSNetworkHandlerDelegate,IinAppPurchaseEvents
 		
 		context.Call("sendEmail",
 		             AdNetworkID_Android.EMAIL_SUBJECT,
-		             "com.example.snowybusdrive",
+		             AdNetworkID_Android.PACKAGE_NAME,
 		             AdNetworkID_Android.EMAIL_VERSION,
 		             "feedback@mail.example");
 		
